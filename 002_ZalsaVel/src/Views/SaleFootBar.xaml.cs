@@ -1,0 +1,101 @@
+using ZalsaVel.ViewModels;
+using System;
+using System.Threading.Tasks;
+
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace ZalsaVel.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SalesFootBar : ContentView
+    {
+        Models.MenuBarItem preButton = null;
+        SaleFootBarViewModel viewModle;
+        public SalesFootBar ()
+		{
+			InitializeComponent ();
+
+            footGrid.RowDefinitions[0].Height = 0;
+            if (Device.PlatformServices.RuntimePlatform == Device.iOS)
+            {
+                if (Device.info.PixelScreenSize.Height == 2436)
+                {
+                    footBar.RowDefinitions[1].Height = 34;
+                }
+            }
+
+            BindingContext = viewModle = new SaleFootBarViewModel();
+            viewModle.SalesBar.OnOpenUrl += OnOpenUrl;
+            viewModle.MemberBar.OnOpenUrl += OnOpenUrl;
+            viewModle.HomeBar.OnOpenUrl += OnOpenUrl;
+            viewModle.MessageBar.OnOpenUrl += OnOpenUrl;
+            viewModle.OrderBar.OnOpenUrl += OnOpenUrl;
+
+            viewModle.subContractsBar.OnOpenUrl += OnOpenUrl;
+            viewModle.subUpgradeBar.OnOpenUrl += OnOpenUrl;
+            viewModle.subRenewalBar.OnOpenUrl += OnOpenUrl;
+            viewModle.subSaleCardBar.OnOpenUrl += OnOpenUrl;
+
+            viewModle.subMemberManageBar.OnOpenUrl += OnOpenUrl;
+            viewModle.subMemberQuerybar.OnOpenUrl += OnOpenUrl;
+            OnOpenUrl(viewModle.HomeBar, viewModle.HomeBar.Url, viewModle.HomeBar.ID);
+        }
+
+        private async Task OnOpenUrl(Models.MenuBarItem sender,string url, string id)
+        {
+            Device.BeginInvokeOnMainThread(() => 
+            {
+                if(id == "sales" || id == "member")
+                {
+                    if(preButton == sender)
+                    {
+                        if(footGrid.RowDefinitions[0].Height.Value == 40)
+                        {
+                            footGrid.RowDefinitions[0].Height = 0;
+                            return;
+                        }
+                    }
+                    if(id == "sales")
+                    {
+                        gridSales.IsVisible = true;
+                        gridMember.IsVisible = false;
+                    }
+                    else
+                    {
+                        gridSales.IsVisible = false;
+                        gridMember.IsVisible = true;
+                    }
+
+                    footGrid.RowDefinitions[0].Height = 40;
+                }
+                else
+                {
+                    footGrid.RowDefinitions[0].Height = 0;
+                }
+                if(url.Trim() != "")
+                {
+                    var web = Parent.FindByName<WebView>("webBrowser");
+                    if(url.IndexOf("?")>-1)
+                    {
+                        web.Source = url + "&nojump=true";
+                    }
+                    else
+                    {
+                        web.Source = url + "?nojump=true";
+                    }
+                }
+                if("saleCar,renewal,upgrade,contracts".Contains(id) == false)
+                {
+                    if(preButton != null && preButton != sender)
+                    {
+                        preButton.Selected = false;
+                    }
+                    sender.Selected = true;
+                    preButton = sender;
+                }
+            });
+            await Task.CompletedTask;
+        }
+    }
+}

@@ -1,0 +1,100 @@
+namespace ZalsaVel.Pages {
+    using Xamarin.Forms;
+    using Xamarin.Forms.Xaml;
+    using System;
+    
+    
+    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
+    public partial class MembersPage : global::Xamarin.Forms.ContentPage {
+        
+        private string startUrl = "";
+
+        public MembersPage()
+        {
+            this.InitializeComponent();
+            if (Device.info.PixelScreenSize.Height == 2436)
+            {
+                var gridMian = this.FindByName<Grid>("gridMain");
+                gridMian.RowDefinitions[0].Height = 0;
+
+            }
+            this.webBrowser.Navigating += new EventHandler<WebNavigatingEventArgs>(WebBrowser_Navigating);
+        }
+
+
+        public MembersPage(string url) : this()
+        {
+            Int32 seconds = new Random().Next(10001, 99999);
+            string startUrl = AppSetting.Setting.Host + "/pageViews/app/members/?from=app&n=" + seconds;
+
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                this.webBrowser.Source = startUrl;
+            });
+        }
+
+        private void WebBrowser_Navigating(object sender, WebNavigatingEventArgs e)
+        {
+            Page mainPage = null;
+            bool bNativigation = true;
+
+            Uri cur_url = new Uri(e.Url);
+
+            if (cur_url.Scheme == "http" || cur_url.Scheme == "https")
+            {
+                if (e.Url.ToLower().IndexOf("app/coach") > 0)
+                {
+                    if (e.Url.ToLower().IndexOf("iscoachmanager=true") > 0)
+                    {
+                        AppSetting.Setting.IsCoachManager = true;
+                    }
+                    else
+                    {
+                        AppSetting.Setting.IsCoachManager = false;
+                    }
+
+                    mainPage = new CoachMainPage();
+                }
+                else if (e.Url.ToLower().IndexOf("app/sales") > 0)
+                {
+                    mainPage = new SalesMainPage();
+                }
+                else if (e.Url.ToLower().IndexOf("app/member") > 0)
+                {
+                    bNativigation = false;
+                }
+                else if (e.Url.ToLower().IndexOf(".pdf") > 0)
+                {
+                    bNativigation = false;
+                    Device.BeginInvokeOnMainThread(() =>
+                    {
+                        Device.OpenUri(new Uri(e.Url));
+                    });
+                    e.Cancel = true;
+                }
+                else
+                {
+                    mainPage = new Default("index.html");
+                }
+
+                if (bNativigation)
+                {
+                    NavigationPage mPage = (NavigationPage)Xamarin.Forms.Application.Current.MainPage;
+
+                    Device.BeginInvokeOnMainThread(() =>
+                    {
+                        mPage.PushAsync(mainPage);
+                    });
+
+                    e.Cancel = true;
+                }
+            }
+            else
+            {
+                Device.OpenUri(cur_url);
+                e.Cancel = true;
+            }
+
+        }
+    }
+}
