@@ -12,8 +12,14 @@ namespace ZalsaVel.Pages
             InitializeComponent();
         }
     
+        private void OnNumberTapped(object sender, System.EventArgs e)
+        {
+            CallPhoneNumber("13800000000");
+        }
+
         private void CallPhoneNumber(string phoneNumber)
         {
+            Device.OpenUri(new System.Uri("tel:" + phoneNumber));
         }
     }
 }

@@ -10,6 +10,7 @@ namespace ZalsaVel.Pages {
         
         public login() {
             this.InitializeComponent();
+            this.webBrowser.Source = AppSetting.Setting.Host + "/pageViews/app/members/?from=app";
             this.webBrowser.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(WebBrowser_PropertyChanged);
             this.webBrowser.Navigating += new EventHandler<WebNavigatingEventArgs>(WebBrowser_Navigating);
         }
@@ -36,7 +37,7 @@ namespace ZalsaVel.Pages {
             }
             else if(e.Url.ToLower().IndexOf("app/member") > 0)
             {
-                newPage = new MembersPage();
+                newPage = new MembersPage(e.Url);
             }
             else
             {
