@@ -53,6 +53,9 @@ namespace ZalsaVel.Tests
 
             Assert.Equal(page.Name, Shown);
             Assert.Equal(new[] { Club + "/files/contract.pdf?nojump=true", "tel:10086" }, Host.Opened);
+            Host.Link(Club + "/pageViews/list.html?page=2&nojump=true");
+            Assert.Equal(page.Name, Shown);
+            Assert.Equal(Club + "/pageViews/list.html?page=2&nojump=true", Web);
         }
 
         [Fact]

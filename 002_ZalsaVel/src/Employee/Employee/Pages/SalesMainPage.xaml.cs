@@ -34,7 +34,7 @@ namespace ZalsaVel.Pages
             {
                 if( Math.Abs( startTime.Subtract(DateTime.Now).TotalMilliseconds)>1000 )
                 {
-                    if( e.Url.IndexOf("?nojump=true")<0)
+                    if( e.Url.IndexOf("?nojump=true")<0 && e.Url.IndexOf("&nojump=true")<0)
                     {
                         var mPage = (NavigationPage)Application.Current.MainPage;
                         Device.BeginInvokeOnMainThread(() =>

@@ -38,7 +38,7 @@ namespace ZalsaVel.Pages {
             {
                 if (Math.Abs(startTime.Subtract(DateTime.Now).TotalMilliseconds) > 1000)
                 {
-                    if (e.Url.IndexOf("?nojump=true") < 0)
+                    if (e.Url.IndexOf("?nojump=true") < 0 && e.Url.IndexOf("&nojump=true") < 0)
                     {
                         NavigationPage mPage = (NavigationPage)Xamarin.Forms.Application.Current.MainPage;
 
