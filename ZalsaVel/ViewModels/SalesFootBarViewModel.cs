@@ -4,7 +4,7 @@ using ZalsaVel.Models;
 namespace ZalsaVel.ViewModels
 {
     // SalesFootBar's tabs and sub-items; 销售 and 会员 only open their sub-bars.
-    public class SaleFootBarViewModel
+    public class SalesFootBarViewModel
     {
         public MenuBarItem HomeBar { get; } = Item("home");
         public MenuBarItem MemberBar { get; } = new MenuBarItem("member", "");

@@ -11,7 +11,7 @@ namespace ZalsaVel.Views
     public partial class SalesFootBar : ContentView
     {
         Models.MenuBarItem preButton = null;
-        SaleFootBarViewModel viewModle;
+        SalesFootBarViewModel viewModle;
         public SalesFootBar ()
 		{
 			InitializeComponent ();
@@ -25,7 +25,7 @@ namespace ZalsaVel.Views
                 }
             }
 
-            BindingContext = viewModle = new SaleFootBarViewModel();
+            BindingContext = viewModle = new SalesFootBarViewModel();
             viewModle.SalesBar.OnOpenUrl += OnOpenUrl;
             viewModle.MemberBar.OnOpenUrl += OnOpenUrl;
             viewModle.HomeBar.OnOpenUrl += OnOpenUrl;
