@@ -14,8 +14,7 @@ namespace ZalsaVel.Pages {
             this.InitializeComponent();
             if (Device.info.PixelScreenSize.Height == 2436)
             {
-                var gridMian = this.FindByName<Grid>("gridMain");
-                gridMian.RowDefinitions[0].Height = 0;
+                this.gridMain.RowDefinitions[0].Height = 0;
 
             }
             this.webBrowser.Navigating += new EventHandler<WebNavigatingEventArgs>(WebBrowser_Navigating);
@@ -24,8 +23,8 @@ namespace ZalsaVel.Pages {
 
         public MembersPage(string url) : this()
         {
-            Int32 seconds = new Random().Next(10001, 99999);
-            string startUrl = AppSetting.Setting.Host + "/pageViews/app/members/?from=app&n=" + seconds;
+            Int32 randomNumber = new Random().Next(10001, 99999);
+            string startUrl = AppSetting.Setting.Host + "/pageViews/app/members/?from=app&n=" + randomNumber;
 
             Device.BeginInvokeOnMainThread(() =>
             {
@@ -36,7 +35,7 @@ namespace ZalsaVel.Pages {
         private void WebBrowser_Navigating(object sender, WebNavigatingEventArgs e)
         {
             Page mainPage = null;
-            bool bNativigation = true;
+            bool bNavigation = true;
 
             Uri cur_url = new Uri(e.Url);
 
@@ -61,11 +60,11 @@ namespace ZalsaVel.Pages {
                 }
                 else if (e.Url.ToLower().IndexOf("app/member") > 0)
                 {
-                    bNativigation = false;
+                    bNavigation = false;
                 }
                 else if (e.Url.ToLower().IndexOf(".pdf") > 0)
                 {
-                    bNativigation = false;
+                    bNavigation = false;
                     Device.BeginInvokeOnMainThread(() =>
                     {
                         Device.OpenUri(new Uri(e.Url));
@@ -77,7 +76,7 @@ namespace ZalsaVel.Pages {
                     mainPage = new Default("index.html");
                 }
 
-                if (bNativigation)
+                if (bNavigation)
                 {
                     NavigationPage mPage = (NavigationPage)Xamarin.Forms.Application.Current.MainPage;
 

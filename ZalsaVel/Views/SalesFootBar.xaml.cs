@@ -11,7 +11,7 @@ namespace ZalsaVel.Views
     public partial class SalesFootBar : ContentView
     {
         Models.MenuBarItem preButton = null;
-        SalesFootBarViewModel viewModle;
+        SalesFootBarViewModel viewModel;
         public SalesFootBar ()
 		{
 			InitializeComponent ();
@@ -25,21 +25,21 @@ namespace ZalsaVel.Views
                 }
             }
 
-            BindingContext = viewModle = new SalesFootBarViewModel();
-            viewModle.SalesBar.OnOpenUrl += OnOpenUrl;
-            viewModle.MemberBar.OnOpenUrl += OnOpenUrl;
-            viewModle.HomeBar.OnOpenUrl += OnOpenUrl;
-            viewModle.MessageBar.OnOpenUrl += OnOpenUrl;
-            viewModle.OrderBar.OnOpenUrl += OnOpenUrl;
+            BindingContext = viewModel = new SalesFootBarViewModel();
+            viewModel.SalesBar.OnOpenUrl += OnOpenUrl;
+            viewModel.MemberBar.OnOpenUrl += OnOpenUrl;
+            viewModel.HomeBar.OnOpenUrl += OnOpenUrl;
+            viewModel.MessageBar.OnOpenUrl += OnOpenUrl;
+            viewModel.OrderBar.OnOpenUrl += OnOpenUrl;
 
-            viewModle.subContractsBar.OnOpenUrl += OnOpenUrl;
-            viewModle.subUpgradeBar.OnOpenUrl += OnOpenUrl;
-            viewModle.subRenewalBar.OnOpenUrl += OnOpenUrl;
-            viewModle.subSaleCardBar.OnOpenUrl += OnOpenUrl;
+            viewModel.subContractsBar.OnOpenUrl += OnOpenUrl;
+            viewModel.subUpgradeBar.OnOpenUrl += OnOpenUrl;
+            viewModel.subRenewalBar.OnOpenUrl += OnOpenUrl;
+            viewModel.subSaleCardBar.OnOpenUrl += OnOpenUrl;
 
-            viewModle.subMemberManageBar.OnOpenUrl += OnOpenUrl;
-            viewModle.subMemberQuerybar.OnOpenUrl += OnOpenUrl;
-            OnOpenUrl(viewModle.HomeBar, viewModle.HomeBar.Url, viewModle.HomeBar.ID);
+            viewModel.subMemberManageBar.OnOpenUrl += OnOpenUrl;
+            viewModel.subMemberQuerybar.OnOpenUrl += OnOpenUrl;
+            OnOpenUrl(viewModel.HomeBar, viewModel.HomeBar.Url, viewModel.HomeBar.ID);
         }
 
         private async Task OnOpenUrl(Models.MenuBarItem sender,string url, string id)
