@@ -12,7 +12,7 @@ namespace ZalsaVel.Pages {
         public MembersPage()
         {
             this.InitializeComponent();
-            if (Device.info.PixelScreenSize.Height == 2436)
+            if (Device.Info.PixelScreenSize.Height == 2436)
             {
                 this.gridMain.RowDefinitions[0].Height = 0;
 

@@ -19,9 +19,9 @@ namespace ZalsaVel.Views
 
             this.BindingContext = viewModel=new CoachFootBarViewModel();
             this.footGrid.RowDefinitions[0].Height = 0;
-            if (Device.PlatformServices.RuntimePlatform == "iOS")
+            if (Device.PlatformServices.RuntimePlatform == Device.iOS)
             {
-                if (Device.info.PixelScreenSize.Height== 2436)
+                if (Device.Info.PixelScreenSize.Height== 2436)
                 {
                     this.footBar.RowDefinitions[1].Height = 34;
                 }

@@ -19,7 +19,7 @@ namespace ZalsaVel.Views
             footGrid.RowDefinitions[0].Height = 0;
             if (Device.PlatformServices.RuntimePlatform == Device.iOS)
             {
-                if (Device.info.PixelScreenSize.Height == 2436)
+                if (Device.Info.PixelScreenSize.Height == 2436)
                 {
                     footBar.RowDefinitions[1].Height = 34;
                 }

@@ -10,7 +10,7 @@ namespace Xamarin.Forms
 
         public static PlatformServices PlatformServices { get; internal set; }
 
-        public static DeviceInfo info { get; internal set; }
+        public static DeviceInfo Info { get; internal set; }
 
         // Queued: the main thread runs it once the code that is running now has finished.
         public static void BeginInvokeOnMainThread(Action action)

@@ -20,7 +20,7 @@ namespace Xamarin.Forms
             MainQueue.Clear();
             Opened.Clear();
             Device.PlatformServices = new PlatformServices { RuntimePlatform = platform };
-            Device.info = new DeviceInfo { PixelScreenSize = new Size { Height = screenHeight } };
+            Device.Info = new DeviceInfo { PixelScreenSize = new Size { Height = screenHeight } };
         }
 
         public static void RunMainQueue()
