@@ -5,10 +5,10 @@ namespace ZalsaVel.Pages {
     using System.Net.Http;
     
     
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public partial class CoachMainPage : global::Xamarin.Forms.ContentPage {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class CoachMainPage : ContentPage {
         
-        private global::System.DateTime startTime;
+        private DateTime startTime;
         
         private string startUrl = "";
         
@@ -19,8 +19,8 @@ namespace ZalsaVel.Pages {
 
             this.startTime = DateTime.Now;
 
-            this.webBrowser.Navigating += new EventHandler<WebNavigatingEventArgs>(WebBrowser_Navigating);
-            this.webBrowser.Navigated += new EventHandler<WebNavigatedEventArgs>(WebBrowser_Navigated);
+            this.webBrowser.Navigating += WebBrowser_Navigating;
+            this.webBrowser.Navigated += WebBrowser_Navigated;
             
         }
 

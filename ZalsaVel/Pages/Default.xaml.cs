@@ -4,17 +4,17 @@ namespace ZalsaVel.Pages {
     using System;
     
     
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public partial class Default : global::Xamarin.Forms.ContentPage {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class Default : ContentPage {
         
-        private System.DateTime startTime;
+        private DateTime startTime;
         
         private string startUrl = "";
         
         public Default() {
             this.InitializeComponent();
-            this.webBrowser.Navigating += new EventHandler<WebNavigatingEventArgs>(WebBrowser_Navigating);
-            this.webBrowser.Navigated += new EventHandler<WebNavigatedEventArgs>(WebBrowser_Navigated);
+            this.webBrowser.Navigating += WebBrowser_Navigating;
+            this.webBrowser.Navigated += WebBrowser_Navigated;
         }
 
         private void WebBrowser_Navigated(object sender, WebNavigatedEventArgs e)

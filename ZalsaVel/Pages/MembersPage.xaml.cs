@@ -4,8 +4,8 @@ namespace ZalsaVel.Pages {
     using System;
     
     
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public partial class MembersPage : global::Xamarin.Forms.ContentPage {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class MembersPage : ContentPage {
         
         private string startUrl = "";
 
@@ -17,7 +17,7 @@ namespace ZalsaVel.Pages {
                 this.gridMain.RowDefinitions[0].Height = 0;
 
             }
-            this.webBrowser.Navigating += new EventHandler<WebNavigatingEventArgs>(WebBrowser_Navigating);
+            this.webBrowser.Navigating += WebBrowser_Navigating;
         }
 
 

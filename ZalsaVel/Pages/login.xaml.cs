@@ -5,14 +5,14 @@ namespace ZalsaVel.Pages {
     using System.ComponentModel;
     
     
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public partial class login : global::Xamarin.Forms.ContentPage {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class login : ContentPage {
         
         public login() {
             this.InitializeComponent();
             this.webBrowser.Source = AppSetting.Setting.Host + "/pageViews/app/members/?from=app";
-            this.webBrowser.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(WebBrowser_PropertyChanged);
-            this.webBrowser.Navigating += new EventHandler<WebNavigatingEventArgs>(WebBrowser_Navigating);
+            this.webBrowser.PropertyChanged += WebBrowser_PropertyChanged;
+            this.webBrowser.Navigating += WebBrowser_Navigating;
         }
 
         private void WebBrowser_Navigating(object sender, WebNavigatingEventArgs e)
@@ -48,7 +48,7 @@ namespace ZalsaVel.Pages {
             e.Cancel = true;
         }
 
-        private void WebBrowser_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        private void WebBrowser_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
          
         }
